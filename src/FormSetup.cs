@@ -175,11 +175,11 @@ namespace DeskCalendar {
 			con.AlwaysOnTop=checkBoxAlwaysOnTop.Checked;
 			con.KeepSpan=checkBoxKeepSpan.Checked;
 			con.Title=textBoxTitle.Text;
-			Dispose();
+			Close();
 		}
 
 		private void buttonCancel_Click(object sender, System.EventArgs e) {
-			Dispose();
+			Close();
 		}
 
 	}

@@ -39,6 +39,24 @@ namespace DeskCalendar {
 			Assert.Equal(new string[] {prev.ToString("yyyy-MM-dd"),now.ToString("yyyy-MM-dd"),next.ToString("yyyy-MM-dd")},new string[] {f.Controls["textBoxPrev"].Text,f.Controls["textBoxThis"].Text,f.Controls["textBoxNext"].Text});
 			Assert.Equal(new decimal[] {(now-prev).Days,(next-now).Days},new decimal[] {Days(f,"Prev"),Days(f,"Next")});
 		}
+		static void SetUp(Form f,string example,string title,bool onTop,string button) {
+			Timer t=new Timer();
+			t.Tick+=delegate {
+				foreach (Form s in Application.OpenForms) {
+					if (s is FormSetup) {
+						t.Stop();
+						ComboBox c=(ComboBox) s.Controls["comboBoxDateFormat"];
+						c.SelectedIndex=c.FindStringExact(example);
+						s.Controls["textBoxTitle"].Text=title;
+						((CheckBox) s.Controls["checkBoxAlwaysOnTop"]).Checked=onTop;
+						Press(s,"button"+button);
+						return;
+					}
+				}
+			};
+			t.Start();
+			Press(f,"buttonSetup");
+		}
 
 		[Fact]
 		public void StartOpensOnTodayWithTheSettings() {
@@ -114,6 +132,29 @@ namespace DeskCalendar {
 			Raise(t,"OnDoubleClick",EventArgs.Empty);
 			Assert.Equal(t.Text,t.SelectedText);
 			Assert.Equal(t.Text,Clipboard.GetText());
+			f.Close();
+		}
+
+		[Fact]
+		public void SetUpOkAppliesAtOnceAndCancelChangesNothing() {
+			FormDesk f=Start(true);
+			object[] ok={"My Cal",true,today.ToString("dd-MM-yy"),true};
+			SetUp(f,"17-08-00","My Cal",true,"OK");
+			Assert.Equal(ok,new object[] {f.Text,f.TopMost,f.Controls["textBoxThis"].Text,f.Enabled});
+			SetUp(f,"2000-08-17","Other",false,"Cancel");
+			Assert.Equal(ok,new object[] {f.Text,f.TopMost,f.Controls["textBoxThis"].Text,f.Enabled});
+			f.Close();
+		}
+
+		[Fact]
+		public void SettingsFromSetUpAreThereAtTheNextStart() {
+			FormDesk f=Start(true);
+			SetUp(f,"17-08-00","My Cal",true,"OK");
+			f.Close();
+			f=new FormDesk();
+			Assert.Equal("My Cal",f.Text);
+			Assert.True(f.TopMost);
+			Assert.Equal(today.ToString("dd-MM-yy"),f.Controls["textBoxThis"].Text);
 			f.Close();
 		}
 	}
