@@ -330,12 +330,14 @@ namespace DeskCalendar {
 			DateTime seldate=monthCalendarThis.SelectionStart;
 			double days=(double)numericUpDownPrev.Value * -1 ;
 			monthCalendarPrev.SetDate(seldate.AddDays(days));
+			CalDays();
 		}
 
 		private void numericUpDownNext_ValueChanged(object sender, System.EventArgs e) {
 			DateTime seldate=monthCalendarThis.SelectionStart;
 			double days=(double)numericUpDownNext.Value;
 			monthCalendarNext.SetDate(seldate.AddDays(days));
+			CalDays();
 		}
 
 		private void textBoxPrev_DoubleClick(object sender, System.EventArgs e) {

@@ -122,6 +122,18 @@ namespace DeskCalendar {
 		}
 
 		[Fact]
+		public void DaysBoxMovesPrevBackAndNextForwardFromThis() {
+			FormDesk f=Start(true);
+			Pick(f,"This",new DateTime(2026,12,10));
+			((NumericUpDown) f.Controls["numericUpDownPrev"]).Value=10;
+			Raise(f.Controls["numericUpDownPrev"],"OnClick",EventArgs.Empty);
+			((NumericUpDown) f.Controls["numericUpDownNext"]).Value=45;
+			Raise(f.Controls["numericUpDownNext"],"OnClick",EventArgs.Empty);
+			Shows(f,new DateTime(2026,11,30),new DateTime(2026,12,10),new DateTime(2027,1,24));
+			f.Close();
+		}
+
+		[Fact]
 		public void ClickOrDoubleClickCopiesTheDateString() {
 			FormDesk f=Start(true);
 			TextBox t=(TextBox) f.Controls["textBoxThis"];
