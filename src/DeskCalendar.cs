@@ -329,6 +329,9 @@ namespace DeskCalendar {
 		private void numericUpDownPrev_ValueChanged(object sender, System.EventArgs e) {
 			DateTime seldate=monthCalendarThis.SelectionStart;
 			double days=(double)numericUpDownPrev.Value * -1 ;
+			if (checkBoxWeekDays.Checked) {
+				days=WeekDaysToDays(seldate,numericUpDownPrev.Value,-1);
+			}
 			monthCalendarPrev.SetDate(seldate.AddDays(days));
 			CalDays();
 		}
@@ -336,6 +339,9 @@ namespace DeskCalendar {
 		private void numericUpDownNext_ValueChanged(object sender, System.EventArgs e) {
 			DateTime seldate=monthCalendarThis.SelectionStart;
 			double days=(double)numericUpDownNext.Value;
+			if (checkBoxWeekDays.Checked) {
+				days=WeekDaysToDays(seldate,numericUpDownNext.Value,1);
+			}
 			monthCalendarNext.SetDate(seldate.AddDays(days));
 			CalDays();
 		}
@@ -406,6 +412,18 @@ namespace DeskCalendar {
  			} else { 
 				return 0;
 			}
+		}
+		public double WeekDaysToDays(DateTime Start,decimal Count,int Step) {
+			// Days from Start to the nearest date that WeekDays counts Count week days away
+			double days=0;
+			while (Count>0) {
+				DayOfWeek d=Start.AddDays(Math.Max(days,days+Step)).DayOfWeek;
+				days+=Step;
+				if (d!=DayOfWeek.Sunday && d!=DayOfWeek.Saturday) {
+					Count--;
+				}
+			}
+			return days;
 		}
 
 		private void checkBoxWeekDays_Click(object sender, System.EventArgs e) {

@@ -130,6 +130,12 @@ namespace DeskCalendar {
 			((NumericUpDown) f.Controls["numericUpDownNext"]).Value=45;
 			Raise(f.Controls["numericUpDownNext"],"OnClick",EventArgs.Empty);
 			Shows(f,new DateTime(2026,11,30),new DateTime(2026,12,10),new DateTime(2027,1,24));
+			Raise(f.Controls["checkBoxWeekDays"],"OnClick",EventArgs.Empty);
+			((NumericUpDown) f.Controls["numericUpDownPrev"]).Value=5;
+			Raise(f.Controls["numericUpDownPrev"],"OnClick",EventArgs.Empty);
+			((NumericUpDown) f.Controls["numericUpDownNext"]).Value=5;
+			Raise(f.Controls["numericUpDownNext"],"OnClick",EventArgs.Empty);
+			Assert.Equal(new object[] {new DateTime(2026,12,3),5m,new DateTime(2026,12,17),5m},new object[] {Cal(f,"Prev").SelectionStart,Days(f,"Prev"),Cal(f,"Next").SelectionStart,Days(f,"Next")});
 			f.Close();
 		}
 
