@@ -386,13 +386,13 @@ namespace DeskCalendar {
 		public	void CalDays() {
 			// Adjust numeric updown fields
 			if (checkBoxWeekDays.Checked) {
-				numericUpDownPrev.Value=(decimal) WeekDays(monthCalendarPrev.SelectionStart,monthCalendarThis.SelectionStart);
-				numericUpDownNext.Value=(decimal) WeekDays(monthCalendarThis.SelectionStart,monthCalendarNext.SelectionStart);
+				numericUpDownPrev.Value=WeekDays(monthCalendarPrev.SelectionStart,monthCalendarThis.SelectionStart);
+				numericUpDownNext.Value=WeekDays(monthCalendarThis.SelectionStart,monthCalendarNext.SelectionStart);
 			} else {
 				TimeSpan p=monthCalendarThis.SelectionStart-monthCalendarPrev.SelectionStart;
-				numericUpDownPrev.Value=(decimal) p.Days;
+				numericUpDownPrev.Value=p.Days;
 				TimeSpan n=monthCalendarNext.SelectionStart-monthCalendarThis.SelectionStart;
-				numericUpDownNext.Value=(decimal) n.Days;
+				numericUpDownNext.Value=n.Days;
 			}
 			// Adjust string displayss
 			textBoxThis.Text=monthCalendarThis.SelectionStart.ToString(config.CurrentDateFormat.ForamtString);
